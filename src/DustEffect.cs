@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DustEffect : MonoBehaviour
+{
+    private void OnDestroy()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,76 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Persistent singleton that keeps a count per event ID until the counts are written to
+/// preferences.
+/// </summary>
+public class EventManager : MonoBehaviour {
+	public static EventManager i;
+
+	private static string savedEventKey = "SavedEvent_";
+
+	public Dictionary<string, int> eventsToFlush = new Dictionary<string, int>();
+
+	void Awake() 
+	{
+		if ( !i ) 
+		{
+			init();
+		} 
+		else 
+		{
+			Destroy( gameObject );
+		}
+	}
+	
+	void init () 
+	{
+		i = this;
+		DontDestroyOnLoad( gameObject );
+	}
+
+	public void saveUntrackedEvent( string eventID )
+	{
+		// The first occurrence of an ID stores 1, and each repeat adds one.
+		if ( eventsToFlush.ContainsKey( eventID ) ) {
+			int count = eventsToFlush[ eventID ];
+			eventsToFlush[ eventID ] = ++count;
+		} else {
+			eventsToFlush.Add( eventID, 1);
+		}
+	}
+
+	public void saveToPreferences()
+	{
+		int counter = 0;
+		foreach(KeyValuePair<string, int> entry in eventsToFlush)
+		{
+			PlayerPreferences.savePlayerPref( entry.Key, entry.Value);
+			// Each entry also writes a marker key savedEventKey plus an index, set to 1. Indices
+			// run from 0 in dictionary enumeration order.
+			PlayerPreferences.savePlayerPref( savedEventKey + counter, 1);
+
+			++counter;
+		}
+	}
+
+	public void loadFromPreferences()
+	{
+		eventsToFlush.Clear();
+
+		int counter = 0;
+		
+		// Counts the consecutive markers from index 0 up to the first one missing.
+		while( PlayerPreferences.HasKey( savedEventKey + counter) )
+		{
+			++counter;
+		}
+
+		foreach(KeyValuePair<string, int> entry in eventsToFlush)
+		{
+			PlayerPreferences.savePlayerPref( entry.Key, entry.Value);
+		}
+	}
+	
+}
