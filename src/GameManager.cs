@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Analytics;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class GameManager : MonoBehaviour
@@ -302,6 +303,7 @@ public class GameManager : MonoBehaviour
 
 	public void onRestartGame()
 	{
+		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 	}
 
     public void OnPauseGame()

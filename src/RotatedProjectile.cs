@@ -41,26 +41,7 @@ public class RotatedProjectile : Projectile
 
     private float GetAngleByVelocity(Vector2 velocity)
     {
-        float distance = 0f;
-
-        if (velocity.x != 0f && velocity.y != 0f)
-        {
-            distance = velocity.y / CalculatorUtil.CalculatePower(velocity);
-        }
-
-
-        // Example: velocity (-3, 4) whose CalculatePower is 5 gives asin(0.8) ≈ 53.13°. Because x
-        // < 0, the angle becomes 180 − 53.13 = 126.87°.
-        float angle = Mathf.Asin(distance) * 180 / Mathf.PI;
-
-        if (velocity.x < 0f)
-        {
-            angle = 180 - angle;
-
-        }
-
-        return angle;
-
+        return CalculatorUtil.GetAngleByVelocity(velocity);
     }
 
     public override void OnShooting(Vector2 initVelocity)

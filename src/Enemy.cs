@@ -1,0 +1,9 @@
+public enum Enemy
+{
+    NORMAL_WALKING_ROBOT,
+    FLYING_ROBOT,
+    ROCKET_ROBOT,
+    BUNNY_ROBOT,
+    SUPER_WALKING_ROBOT,
+    MINI_BUNNY_ROBOT
+}

@@ -1,0 +1,5 @@
+public enum SpecialWeapon
+{
+    TRUCK,
+    PLANE
+}
