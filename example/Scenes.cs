@@ -16,13 +16,13 @@ public static class Scenes
         SceneManager.AddScene("Game", Game);
     }
 
-    private static void Menu()
+    public static void Menu()
     {
         Make("GoogleManager").AddComponent<GoogleManager>();
         Make("EventManager").AddComponent<EventManager>();
         AdManager adManager = Make("AdManager").AddComponent<AdManager>();
         adManager.secondsToWaitForAd = 1f;
-        adManager.adSleepModeInMinutes = 0.05f;
+        adManager.adSleepModeInMinutes = 0.04f;
         TipManager tipManager = Make("TipManager").AddComponent<TipManager>();
 
         GameObject canvas = Make("Canvas");
@@ -52,12 +52,12 @@ public static class Scenes
         gameManagerObject.AddComponent<TimeManager>();
         gameManager.robotLifeMultiplier = 2f;
         gameManager.currentRobotLifeRate = 1f;
-        gameManager.timeForLevels = 10f;
+        gameManager.timeForLevels = 6f;
         gameManager.timeBetweenLevels = 2f;
         gameManager.maximumJobs = 10;
         gameManager.spawnDelayDecreaser = 1.1f;
         gameManager.specialLevelSpawnerDecreaser = 1.1f;
-        gameManager.startingMoney = 1500f;
+        gameManager.startingMoney = 2500f;
         gameManager.truckPricePerLevel = 300f;
         gameManager.planePricePerLevel = 500f;
 
@@ -182,12 +182,12 @@ public static class Scenes
         score.AddComponent<Text>();
         Resources.Add("Prefab/UI/DisplayedScore", score);
 
-        AddRobot("Normal", Enemy.NORMAL_WALKING_ROBOT, 40, 80, 30f, -30f, 1f, 10f, 0f);
-        AddRobot("Parachuter", Enemy.FLYING_ROBOT, 40, 80, 0.3f, -30f, 1f, 15f, 0f);
-        AddRobot("Bunny", Enemy.BUNNY_ROBOT, 40, 60, 30f, -40f, 2f, 15f, 200f);
-        AddRobot("Rocket", Enemy.ROCKET_ROBOT, 60, 30, 0f, -80f, 1f, 20f, 0f);
-        AddRobot("Super", Enemy.SUPER_WALKING_ROBOT, 50, 100, 30f, -20f, 4f, 30f, 0f);
-        AddRobot("MiniBunny", Enemy.MINI_BUNNY_ROBOT, 24, 30, 30f, -60f, 1f, 20f, 150f);
+        AddRobot("Normal", Enemy.NORMAL_WALKING_ROBOT, 40, 80, 30f, -20f, 1f, 10f, 0f).AddComponent<Climb>();
+        AddRobot("Parachuter", Enemy.FLYING_ROBOT, 40, 80, 0.3f, -20f, 1f, 15f, 0f);
+        AddRobot("Bunny", Enemy.BUNNY_ROBOT, 40, 60, 30f, -30f, 2f, 15f, 200f).AddComponent<Climb>();
+        AddRobot("Rocket", Enemy.ROCKET_ROBOT, 60, 30, 0f, -60f, 1f, 20f, 0f);
+        AddRobot("Super", Enemy.SUPER_WALKING_ROBOT, 50, 100, 30f, -15f, 4f, 30f, 0f).AddComponent<Climb>();
+        AddRobot("MiniBunny", Enemy.MINI_BUNNY_ROBOT, 24, 30, 30f, -45f, 1f, 20f, 150f).AddComponent<Climb>();
     }
 
     private static void AddProjectile(string name, float gravityScale)
@@ -201,7 +201,8 @@ public static class Scenes
         Resources.Add("Prefab/Projectiles/" + name, projectile);
     }
 
-    private static void AddRobot(string name, Enemy type, float width, float height, float gravityScale, float speed, float life, float score, float jumpPower)
+    // Walking robots climb: they get Climb from the caller.
+    private static GameObject AddRobot(string name, Enemy type, float width, float height, float gravityScale, float speed, float life, float score, float jumpPower)
     {
         GameObject robot = MakeBody(name + "Robot", width, height, gravityScale, speed);
         robot.tag = "Enemy";
@@ -214,12 +215,12 @@ public static class Scenes
         killable.velocityMultiplierForScore = 0.02f;
         killable.timeMultiplierForScore = 0.01f;
         robot.AddComponent<RobotManager>();
-        robot.AddComponent<Climb>();
         if (jumpPower > 0)
         {
             robot.AddComponent<BunnyJump>().jumpPower = jumpPower;
         }
         Resources.Add("Prefab/Robots/" + name, robot);
+        return robot;
     }
 
     private static GameObject MakeBody(string name, float width, float height, float gravityScale, float speed)
