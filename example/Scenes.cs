@@ -138,11 +138,11 @@ public static class Scenes
         gameManager.pauseResumeHandler = pauseButton.AddComponent<PlayPauseButton>();
 
         Box(Make("Floor", null, 640, 50), 1400, 100).gameObject.tag = "Floor";
-        Box(Make("Obstacle", null, 700, 135), 60, 70).gameObject.tag = "Solid";
+        Box(Make("Obstacle", null, 700, 125), 60, 50).gameObject.tag = "Solid";
         GameObject workplace = Make("Workplace", null, 20, 400);
         Box(workplace, 40, 600).isTrigger = true;
         workplace.AddComponent<Workplace>();
-        gameManager.planeInitPosition = Make("PlaneInitPosition", null, -60, 140);
+        gameManager.planeInitPosition = Make("PlaneInitPosition", null, -60, 170);
         GameObject flower = Make("PowerUpFlower", null, 640, 450);
         Box(flower, 40, 40).isTrigger = true;
         flower.AddComponent<PowerUpFlower>();
@@ -173,7 +173,7 @@ public static class Scenes
         truck.AddComponent<Truck>();
         truck.AddComponent<Climb>();
         Resources.Add("Prefab/Guns/Truck", truck);
-        GameObject plane = MakeBody("Plane", 100, 40, 0f, 300f);
+        GameObject plane = MakeBody("Plane", 100, 30, 0f, 300f);
         plane.tag = "SpecialWeapon";
         plane.AddComponent<Truck>();
         Resources.Add("Prefab/Guns/Plane", plane);
