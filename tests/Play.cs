@@ -19,12 +19,12 @@ public abstract class Play
         Open("en_US.UTF-8");
     }
 
-    protected static void Open(string language)
+    protected static void Open(string language, RuntimePlatform platform = RuntimePlatform.Android)
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Environment.SetEnvironmentVariable("LANG", language);
         Engine.Reset();
-        Application.platform = RuntimePlatform.Android;
+        Application.platform = platform;
         Achievements.ACHIEVEMENT_MONEYMAKER_UNLOCKED = false;
         Scenes.Register();
         SceneManager.LoadScene("Menu");
@@ -77,6 +77,17 @@ public abstract class Play
     protected static bool Enabled(string button)
     {
         return Array.Find(UnityEngine.Object.FindObjectsOfType<Button>(), b => b.gameObject.name == button).enabled;
+    }
+
+    // Degrees of a vector pointing right, and the length of a vector, worked out apart from the game.
+    protected static float Angle(Vector2 vector)
+    {
+        return (float)(Math.Atan2(vector.y, vector.x) * 180 / Math.PI);
+    }
+
+    protected static float Length(Vector2 vector)
+    {
+        return (float)Math.Sqrt(vector.x * vector.x + vector.y * vector.y);
     }
 
     // Runs frame by frame until the condition holds; false when it does not within the time.

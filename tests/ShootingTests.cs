@@ -11,6 +11,7 @@ public class ShootingTests : Play
         Assert.True(RunUntil(() => Count<Killable>() == 1, 7));
         Assert.InRange(game.TimeElapsed, 4 / 1.1f, 7 / 1.1f + 0.05f);
         Killable robot = Find<Killable>();
+        Assert.InRange(robot.transform.position.x, 1299f, 1300f);
         Animator animator = robot.GetComponent<Animator>();
         Engine.Run(1);
         Assert.Equal(Animations.WALKING, animator.GetInteger(Animations.ANIMSTATE_KEY));
@@ -42,15 +43,16 @@ public class ShootingTests : Play
         Engine.Run(1);
         Tap(520, 500);
         Rigidbody2D arrow = Find<Projectile>().GetComponent<Rigidbody2D>();
-        float aimed = CalculatorUtil.GetAngleByVelocity(new Vector2(400, 300));
+        Assert.InRange(arrow.transform.position.x, 120f, 120f + 400 * 0.02f);
+        float aimed = Angle(new Vector2(400, 300));
         float accuracyError = (1 - 0.8f) * 5f;
-        Assert.InRange(CalculatorUtil.CalculatePower(arrow.velocity), 399f, 400.5f);
+        Assert.InRange(Length(arrow.velocity), 399f, 400.5f);
         Assert.InRange(arrow.rotation, aimed - accuracyError - 0.2f, aimed + accuracyError);
-        Assert.Equal(CalculatorUtil.GetAngleByVelocity(arrow.velocity), arrow.rotation);
+        Assert.Equal(Angle(arrow.velocity), arrow.rotation, 3);
 
         float launched = arrow.rotation;
         Engine.Run(1);
-        Assert.Equal(CalculatorUtil.GetAngleByVelocity(arrow.velocity), arrow.rotation);
+        Assert.Equal(Angle(arrow.velocity), arrow.rotation, 3);
         Assert.True(arrow.rotation < launched - 1);
     }
 
@@ -121,8 +123,8 @@ public class ShootingTests : Play
         }, 3));
 
         Vector3 at = robot.transform.position;
-        float distance = CalculatorUtil.CalculatePower(new Vector2(at.x - 120, at.y - 200));
-        float speed = CalculatorUtil.CalculatePower(robot.GetComponent<Rigidbody2D>().velocity);
+        float distance = Length(new Vector2(at.x - 120, at.y - 200));
+        float speed = Length(robot.GetComponent<Rigidbody2D>().velocity);
         float score = 10 * (1 + distance / 1280 * 1) * (1 + speed * 0.02f) * (1 + time * 0.01f);
         Assert.Equal(money + score, game.money, 3);
         Assert.True(robot == null);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +24,8 @@ public class WeaponTests : Play
         Assert.Equal(Strings.ENG_GAME_NOT_ENOUGH_MONEY, Shown("TextDisplayer"));
         Assert.False(weapons.IsCurrentWeaponOwned());
         Assert.Equal(1500f, game.money);
+        Engine.Run(2.1f);
+        Assert.Null(Shown("TextDisplayer"));
     }
 
     [Fact]
@@ -47,7 +50,9 @@ public class WeaponTests : Play
         Assert.Equal("Triple Shot\n1,500 $", Shown("UpgradeMultiButtonText"));
         Engine.Run(1);
         Tap(600, 400);
-        Assert.Equal(2, Count<Projectile>());
+        float[] angles = UnityEngine.Object.FindObjectsOfType<Projectile>().Select(p => Angle(p.GetComponent<Rigidbody2D>().velocity)).OrderBy(a => a).ToArray();
+        Assert.Equal(2, angles.Length);
+        Assert.InRange(angles[1] - angles[0], 2 * 10 - 2, 2 * 10 + 2);
 
         Click("UpgradeMultiButton");
         Assert.Equal(0f, game.money);

@@ -1,0 +1,143 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.Analytics;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class ServiceTests : Play
+{
+    [Fact]
+    public void KillsLevelsMoneyAndTimeReachTheAchievementsAndLeaderboards()
+    {
+        GameManager game = StartGame();
+        GoogleManager google = GoogleManager.i;
+        for (int kill = 0; kill < 4; kill++)
+        {
+            game.OnKill();
+        }
+        Assert.False(PlayerPrefs.HasKey(PlayerPreferences.TOTAL_KILLS_KEY));
+        game.OnKill();
+        Assert.Equal(5, PlayerPrefs.GetInt(PlayerPreferences.TOTAL_KILLS_KEY));
+        Assert.Equal(new KeyValuePair<string, long>(GameIds.LEADERBOARD_MOST_KILLS, 5), Social.scores.Last());
+        Assert.DoesNotContain(Achievements.ACHIEVEMENT_WARRIOR_ID, Social.achievements.Keys);
+        google.IncrementTotalKills(5);
+        Assert.Equal(100, Social.achievements[Achievements.ACHIEVEMENT_WARRIOR_ID]);
+        Assert.DoesNotContain(Achievements.ACHIEVEMENT_ROBOTKILLER_ID, Social.achievements.Keys);
+
+        google.CheckLevelBasedAchievements(9);
+        Assert.DoesNotContain(Achievements.ACHIEVEMENT_DEFENDER_ID, Social.achievements.Keys);
+        google.CheckLevelBasedAchievements(15);
+        Assert.Contains(Achievements.ACHIEVEMENT_SHIELD_ID, Social.achievements.Keys);
+        Assert.DoesNotContain(Achievements.ACHIEVEMENT_GUARDIAN_ANGEL_ID, Social.achievements.Keys);
+
+        game.ChangeMoney(7500);
+        Assert.DoesNotContain(Achievements.ACHIEVEMENT_MONEYMAKER_ID, Social.achievements.Keys);
+        game.ChangeMoney(1);
+        Assert.Contains(Achievements.ACHIEVEMENT_MONEYMAKER_ID, Social.achievements.Keys);
+
+        google.ChangeLongestDefenseIfNeeded(30);
+        google.ChangeLongestDefenseIfNeeded(20);
+        Assert.Equal(30f, PlayerPrefs.GetFloat(PlayerPreferences.LONGEST_DEFENSE_KEY));
+        Assert.Equal(new[] { 30000L }, Social.scores.Where(s => s.Key == GameIds.LEADERBOARD_LONGEST_DEFENSE).Select(s => s.Value));
+    }
+
+    [Fact]
+    public void ABannerShowsOnlyAfterACountedAdVisitAndTheSleepTime()
+    {
+        AdManager ads = AdManager.i;
+        Assert.Equal(GameIds.BANNER_AD_HOME_ID_ANDROID, ads.homeBannerView.AdUnitId);
+        Assert.True(ads.homeBannerView.Loaded && ads.gameBannerView.Loaded && ads.beforeGameInterstitial.IsLoaded());
+        Assert.False(ads.homeBannerView.Shown);
+
+        ads.homeBannerView.Open();
+        ads.homeBannerView.Close();
+        ads.showBanner(ads.homeBannerView);
+        Assert.False(ads.homeBannerView.Shown);
+
+        ads.homeBannerView.Open();
+        Thread.Sleep(2100);
+        ads.homeBannerView.Close();
+        ads.showBanner(ads.homeBannerView);
+        Assert.False(ads.homeBannerView.Shown);
+        Thread.Sleep(400);
+        StartGame();
+        Assert.True(ads.gameBannerView.Shown);
+        Assert.Equal(2, Analytics.events.Count(e => e.Key == "adClicked"));
+
+        ads.showInterstitialAd(ads.beforeGameInterstitial);
+        Assert.True(ads.beforeGameInterstitial.Shown);
+        Assert.Contains(Analytics.events, e => e.Key == "showInterstitial");
+    }
+
+    [Fact]
+    public void OnIOSTheTimeAwayFromTheAppIsTheVisit()
+    {
+        Open("en_US.UTF-8", RuntimePlatform.IPhonePlayer);
+        AdManager ads = AdManager.i;
+        Assert.Equal(GameIds.BANNER_AD_GAME_ID_IOS, ads.gameBannerView.AdUnitId);
+        StartGame();
+        ads.gameBannerView.LeaveApplication();
+        Engine.Frame();
+        Assert.True(ads.adOpenedOnIOS);
+        Thread.Sleep(600);
+        Engine.Frame();
+        Assert.False(ads.adOpenedOnIOS);
+        Thread.Sleep(2000);
+        ads.showBanner(ads.gameBannerView);
+        Assert.False(ads.gameBannerView.Shown);
+
+        ads.gameBannerView.LeaveApplication();
+        Thread.Sleep(1100);
+        Engine.Frame();
+        Thread.Sleep(1300);
+        ads.showBanner(ads.gameBannerView);
+        Assert.True(ads.gameBannerView.Shown);
+    }
+
+    [Fact]
+    public void ThePaidVersionMakesNoAds()
+    {
+        Engine.Reset();
+        SceneManager.AddScene("Menu", () =>
+        {
+            Scenes.Menu();
+            Find<GoogleManager>().PAID_VERSION = true;
+        });
+        SceneManager.LoadScene("Menu");
+        StartGame();
+        AdManager.i.loadInterstitial();
+        Assert.Null(AdManager.i.homeBannerView);
+        Assert.Null(AdManager.i.gameBannerView);
+        Assert.Null(AdManager.i.beforeGameInterstitial);
+    }
+
+    [Fact]
+    public void UpgradeCountsAreSavedToPreferencesWithTheirMarkers()
+    {
+        StartGame();
+        Click("UpgradeSpeedButton");
+        Click("UpgradeSpeedButton");
+        Click("UpgradeDamageButton");
+        EventManager.i.saveToPreferences();
+        Assert.Equal(2, PlayerPrefs.GetInt(Events.weaponSpeedUpgradeEvents[Weapons.BOW]));
+        Assert.Equal(1, PlayerPrefs.GetInt(Events.weaponDamageUpgradeEvents[Weapons.BOW]));
+        Assert.Equal(1, PlayerPrefs.GetInt("SavedEvent_0"));
+        Assert.Equal(1, PlayerPrefs.GetInt("SavedEvent_1"));
+        Assert.False(PlayerPrefs.HasKey("SavedEvent_2"));
+    }
+
+    [Fact]
+    public void ManipulateTimeFadesTheTimeScaleToTheValue()
+    {
+        StartGame();
+        Find<TimeManager>().ManipulateTime(0.2f, 1f);
+        Engine.Run(0.1f);
+        Assert.InRange(Time.timeScale, 0.21f, 0.99f);
+        Assert.True(RunUntil(() => Time.timeScale == 0.2f, 1));
+        Engine.Frame();
+        Assert.Equal(Engine.frameTime * 0.2f, Time.deltaTime);
+    }
+}
