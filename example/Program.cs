@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -77,7 +78,7 @@ public static class Program
         return float.Parse(word, CultureInfo.InvariantCulture);
     }
 
-    // The texts and buttons on screen, and where the robots are.
+    // The texts and buttons on screen, where the robots are, and the other sprites.
     private static void Print()
     {
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
@@ -100,5 +101,12 @@ public static class Program
             robots += " " + robot.gameObject.name.Replace("(Clone)", "") + " (" + (int)position.x + ", " + (int)position.y + ")";
         }
         Console.WriteLine("  robots:" + robots);
+        string sprites = "";
+        foreach (IGrouping<string, SpriteRenderer> group in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>()
+            .Where(s => s.GetComponent<Killable>() == null).GroupBy(s => s.gameObject.name.Replace("(Clone)", "")))
+        {
+            sprites += " " + group.Key + (group.Count() > 1 ? " x" + group.Count() : "");
+        }
+        Console.WriteLine("  sprites:" + sprites);
     }
 }

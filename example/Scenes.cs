@@ -144,6 +144,7 @@ public static class Scenes
         workplace.AddComponent<Workplace>();
         gameManager.planeInitPosition = Make("PlaneInitPosition", null, -60, 170);
         GameObject flower = Make("PowerUpFlower", null, 640, 450);
+        flower.AddComponent<SpriteRenderer>();
         Box(flower, 40, 40).isTrigger = true;
         flower.AddComponent<PowerUpFlower>();
 
