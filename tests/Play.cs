@@ -50,7 +50,7 @@ public abstract class Play
 
     protected static void Click(string button)
     {
-        Array.Find(UnityEngine.Object.FindObjectsOfType<Button>(), b => b.gameObject.name == button).Click();
+        ButtonNamed(button).Click();
         Engine.Frame();
     }
 
@@ -76,7 +76,12 @@ public abstract class Play
 
     protected static bool Enabled(string button)
     {
-        return Array.Find(UnityEngine.Object.FindObjectsOfType<Button>(), b => b.gameObject.name == button).enabled;
+        return ButtonNamed(button).enabled;
+    }
+
+    private static Button ButtonNamed(string name)
+    {
+        return Array.Find(UnityEngine.Object.FindObjectsOfType<Button>(), b => b.gameObject.name == name);
     }
 
     // Degrees of a vector pointing right, and the length of a vector, worked out apart from the game.

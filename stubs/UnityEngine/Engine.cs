@@ -21,11 +21,13 @@ namespace UnityEngine
 
         // One frame: Start for scripts that have not started, FixedUpdate and a physics step,
         // Update, then the coroutines. Time.deltaTime is the frame scaled by Time.timeScale.
+        // Scripts made during the frame have not started, so they wait for the next one.
         public static void Frame()
         {
             inFrame = true;
             Time.deltaTime = frameTime * Time.timeScale;
-            foreach (MonoBehaviour script in Scripts())
+            List<MonoBehaviour> scripts = Scripts();
+            foreach (MonoBehaviour script in scripts)
             {
                 if (!script.started && Runs(script))
                 {
@@ -33,10 +35,10 @@ namespace UnityEngine
                     Send(script, "Start", null);
                 }
             }
-            Call("FixedUpdate");
+            Call(scripts, "FixedUpdate");
             Physics2D.Step(Time.deltaTime);
             EndStep();
-            Call("Update");
+            Call(scripts, "Update");
             foreach (KeyValuePair<MonoBehaviour, IEnumerator> coroutine in coroutines.ToArray())
             {
                 if (coroutine.Key.destroyed || !coroutine.Key.gameObject.activeInHierarchy || !coroutine.Value.MoveNext())
@@ -95,9 +97,9 @@ namespace UnityEngine
             return !script.destroyed && script.enabled && script.gameObject.activeInHierarchy;
         }
 
-        private static void Call(string methodName)
+        private static void Call(List<MonoBehaviour> scripts, string methodName)
         {
-            foreach (MonoBehaviour script in Scripts())
+            foreach (MonoBehaviour script in scripts)
             {
                 if (script.started && Runs(script))
                 {

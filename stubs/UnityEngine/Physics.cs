@@ -55,6 +55,7 @@ namespace UnityEngine
         internal static void Step(float deltaTime)
         {
             List<BoxCollider2D> colliders = Colliders();
+            HashSet<BoxCollider2D> still = new HashSet<BoxCollider2D>(colliders.FindAll(c => c.GetComponent<Rigidbody2D>() == null));
             foreach (GameObject gameObject in GameObject.live.ToArray())
             {
                 Rigidbody2D body = gameObject.GetComponent<Rigidbody2D>();
@@ -69,9 +70,9 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                foreach (BoxCollider2D wall in colliders)
+                foreach (BoxCollider2D wall in still)
                 {
-                    if (!wall.isTrigger && wall.GetComponent<Rigidbody2D>() == null)
+                    if (!wall.isTrigger)
                     {
                         PushOut(body, box, wall);
                     }
@@ -85,7 +86,7 @@ namespace UnityEngine
                 {
                     BoxCollider2D a = colliders[i], b = colliders[j];
                     Vector2 overlap = Overlap(a, b.transform.position, b.size * 0.5f);
-                    if (a.gameObject != b.gameObject && (a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null)
+                    if (a.gameObject != b.gameObject && !(still.Contains(a) && still.Contains(b))
                         && overlap.x >= -contactOffset && overlap.y >= -contactOffset)
                     {
                         touching.Add((a, b));
