@@ -1,13 +1,14 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
 /// Does what the Unity player does: loads the menu, then plays the device from standard input, one
-/// command a line, and after each command prints what is on screen.
+/// command a line, and after each command prints what is on screen, until the player quits.
 ///   click NAME          clicks the Button of that name
 ///   tap X Y             touches the screen at X, Y for one frame
 ///   hold X Y SECONDS    keeps touching X, Y while the frames run
@@ -37,6 +38,10 @@ public static class Program
             catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
             {
                 Console.WriteLine("commands: click NAME | tap X Y | hold X Y SECONDS | wait SECONDS");
+            }
+            if (Engine.quit)
+            {
+                break;
             }
             Print();
         }
@@ -78,7 +83,7 @@ public static class Program
         return float.Parse(word, CultureInfo.InvariantCulture);
     }
 
-    // The texts and buttons on screen, where the robots are, and the other sprites.
+    // The texts and buttons on screen, where the robots are, the other sprites, and the ads.
     private static void Print()
     {
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
@@ -108,5 +113,12 @@ public static class Program
             sprites += " " + group.Key + (group.Count() > 1 ? " x" + group.Count() : "");
         }
         Console.WriteLine("  sprites:" + sprites);
+        AdManager ads = AdManager.i;
+        Console.WriteLine("  ads: " + string.Join(", ", new[] { Showing(ads.homeBannerView, "home banner"), Showing(ads.gameBannerView, "game banner"), Showing(ads.beforeGameInterstitial, "interstitial") }.Where(ad => ad != null)));
+    }
+
+    private static string Showing(Ad ad, string name)
+    {
+        return ad != null && ad.Shown ? name : null;
     }
 }

@@ -29,20 +29,23 @@ public static class Scenes
         LanguageManager languageManager = canvas.AddComponent<LanguageManager>();
         languageManager.loginButtonText = Label(MakeButton("LoginButton", canvas, null));
         languageManager.playGameButtonText = Label(MakeButton("PlayButton", canvas, () => SceneManager.LoadScene("Game")));
-        languageManager.achievementsButtonText = Label(MakeButton("AchievementsButton", canvas, null));
-        languageManager.leaderboardsButtonText = Label(MakeButton("LeaderboardsButton", canvas, null));
+        languageManager.achievementsButtonText = Label(MakeButton("AchievementsButton", canvas, Social.ShowAchievementsUI));
+        languageManager.leaderboardsButtonText = Label(MakeButton("LeaderboardsButton", canvas, Social.ShowLeaderboardUI));
         languageManager.rateButtonText = Label(MakeButton("RateButton", canvas, null));
 
         tipManager.tipPanel = Make("TipPanel", canvas);
         tipManager.tipText = MakeText("TipText", tipManager.tipPanel);
         languageManager.tipPanelNextTipButtonText = Label(MakeButton("NextTipButton", tipManager.tipPanel, () => tipManager.showNextTip()));
         languageManager.tipPanelCloseButtonText = Label(MakeButton("CloseTipButton", tipManager.tipPanel, () => tipManager.closeTip()));
+        // TipManager shows it on its first start only.
+        tipManager.tipPanel.SetActive(false);
 
         GameObject quitPanel = Make("QuitPanel", canvas);
+        MakeButton("QuitButton", canvas, () => quitPanel.SetActive(true));
         quitPanel.SetActive(false);
         languageManager.quitGamePanelText = MakeText("QuitText", quitPanel);
-        languageManager.quitGamePanelQuitButtonText = Label(MakeButton("QuitYesButton", quitPanel, null));
-        languageManager.quitGamePanelCancelButtonText = Label(MakeButton("QuitNoButton", quitPanel, null));
+        languageManager.quitGamePanelQuitButtonText = Label(MakeButton("QuitYesButton", quitPanel, Application.Quit));
+        languageManager.quitGamePanelCancelButtonText = Label(MakeButton("QuitNoButton", quitPanel, () => quitPanel.SetActive(false)));
     }
 
     private static void Game()
@@ -120,7 +123,7 @@ public static class Scenes
         languageManager.quitGamePanelYesButtonText = Label(MakeButton("QuitYesButton", quitPanel, () =>
         {
             gameManager.OnQuitGame();
-            quitPanel.SetActive(false);
+            SceneManager.LoadScene("Menu");
         }));
         languageManager.quitGamePanelNoButtonText = Label(MakeButton("QuitNoButton", quitPanel, () => quitPanel.SetActive(false)));
 

@@ -111,9 +111,7 @@ public class GameTests : Play
         GameManager game = StartGame();
         Click("PistolButton");
         Click("BuyButton");
-        Assert.True(RunUntil(() => Shown("JobsText") == "Jobs: 9", 80));
-        Click("QuitButton");
-        Click("QuitYesButton");
+        Assert.True(RunUntil(() => Enabled("RestartButton"), 140));
 
         Click("RestartButton");
         Assert.NotSame(game, Find<GameManager>());
@@ -125,7 +123,7 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void WhileTheQuitPanelIsOpenNoInputIsHandledAndYesEndsTheGame()
+    public void WhileTheQuitPanelIsOpenNoInputIsHandledAndYesEndsTheGameForTheMenu()
     {
         GameManager game = StartGame();
         Engine.Run(1);
@@ -142,6 +140,15 @@ public class GameTests : Play
         Assert.Equal("quitGame", quit.Key);
         Assert.Equal(1, quit.Value["level"]);
         Assert.Equal(10, quit.Value["jobs"]);
-        Assert.Equal(Strings.ENG_GAME_OVER, Shown("GameOverText"));
+        Assert.Equal(game.TimeElapsed, PlayerPrefs.GetFloat(PlayerPreferences.LONGEST_DEFENSE_KEY));
+        Assert.Equal(Strings.ENG_BUTTON_PLAY, Shown("PlayButtonText"));
+        Assert.Null(Shown("TipText"));
+
+        StartGame();
+        Engine.Run(1);
+        Assert.Equal("Level:\n1", Shown("LevelText"));
+        Assert.Equal("Time: 00:01", Shown("TimeText"));
+        Assert.Equal("Jobs: 10", Shown("JobsText"));
+        Assert.Equal("Money: 2500 $", Shown("MoneyText"));
     }
 }

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class MenuTests : Play
@@ -30,5 +31,17 @@ public class MenuTests : Play
         Click("CloseTipButton");
         Assert.Null(Shown("TipText"));
         Assert.Null(Shown("NextTipButtonText"));
+    }
+
+    [Fact]
+    public void TheQuitDialogOpensNoClosesItAndYesEndsTheStart()
+    {
+        string[] screens = Start("click QuitButton", "click QuitNoButton", "click QuitButton", "click QuitYesButton", "click PlayButton").Split("> ");
+        Assert.DoesNotContain("QuitText", screens[0]);
+        Assert.Contains("QuitText: " + Strings.ENG_MENU_QUIT_DIALOG_TEXT, screens[1]);
+        Assert.DoesNotContain("QuitText", screens[2]);
+        Assert.Equal("click QuitYesButton", screens[4].Trim());
+        Assert.Equal(5, screens.Length);
+        Assert.True(Engine.quit);
     }
 }

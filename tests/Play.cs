@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -29,6 +30,30 @@ public abstract class Play
         Scenes.Register();
         SceneManager.LoadScene("Menu");
         Engine.Frame();
+    }
+
+    // The start, from a fresh device, playing these commands: what it prints.
+    protected static string Start(params string[] commands)
+    {
+        Engine.Reset();
+        Console.SetIn(new StringReader(string.Join("\n", commands)));
+        return Printed(Program.Main);
+    }
+
+    protected static string Printed(Action action)
+    {
+        TextWriter output = Console.Out;
+        StringWriter printed = new StringWriter();
+        Console.SetOut(printed);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(output);
+        }
+        return printed.ToString();
     }
 
     protected static GameManager StartGame()

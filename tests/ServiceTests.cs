@@ -42,29 +42,44 @@ public class ServiceTests : Play
         google.ChangeLongestDefenseIfNeeded(20);
         Assert.Equal(30f, PlayerPrefs.GetFloat(PlayerPreferences.LONGEST_DEFENSE_KEY));
         Assert.Equal(new[] { 30000L }, Social.scores.Where(s => s.Key == GameIds.LEADERBOARD_LONGEST_DEFENSE).Select(s => s.Value));
+
+        Click("QuitButton");
+        Click("QuitYesButton");
+        string views = Printed(() =>
+        {
+            Click("AchievementsButton");
+            Click("LeaderboardsButton");
+        });
+        Assert.Contains(Achievements.ACHIEVEMENT_SHIELD_ID + " 100%", views);
+        Assert.DoesNotContain(Achievements.ACHIEVEMENT_GUARDIAN_ANGEL_ID, views);
+        Assert.Contains(GameIds.LEADERBOARD_LONGEST_DEFENSE + " 30000", views);
+        Assert.Contains(GameIds.LEADERBOARD_MOST_KILLS + " 10", views);
     }
 
     [Fact]
-    public void ABannerShowsOnlyAfterACountedAdVisitAndTheSleepTime()
+    public void BannersShowOnceLoadedUntilACountedAdVisitHidesThemForTheSleepTime()
     {
+        Assert.Contains("  ads: home banner, game banner\n", Start());
         AdManager ads = AdManager.i;
         Assert.Equal(GameIds.BANNER_AD_HOME_ID_ANDROID, ads.homeBannerView.AdUnitId);
-        Assert.True(ads.homeBannerView.Loaded && ads.gameBannerView.Loaded && ads.beforeGameInterstitial.IsLoaded());
-        Assert.False(ads.homeBannerView.Shown);
+        Assert.True(ads.beforeGameInterstitial.IsLoaded());
+        GameManager game = StartGame();
+        Assert.True(RunUntil(() => !game.normalSpawner.active, 7));
 
-        ads.homeBannerView.Open();
-        ads.homeBannerView.Close();
-        ads.showBanner(ads.homeBannerView);
-        Assert.False(ads.homeBannerView.Shown);
+        ads.gameBannerView.Open();
+        ads.gameBannerView.Close();
+        Assert.True(ads.homeBannerView.Shown && ads.gameBannerView.Shown);
 
-        ads.homeBannerView.Open();
-        Thread.Sleep(2100);
-        ads.homeBannerView.Close();
-        ads.showBanner(ads.homeBannerView);
-        Assert.False(ads.homeBannerView.Shown);
+        ads.gameBannerView.Open();
+        Thread.Sleep(2050);
+        ads.gameBannerView.Close();
+        Assert.False(ads.homeBannerView.Shown || ads.gameBannerView.Shown);
+        Assert.True(RunUntil(() => game.currentLevel == 2, 3));
+        Assert.False(ads.gameBannerView.Shown);
         Thread.Sleep(400);
-        StartGame();
+        Assert.True(RunUntil(() => game.currentLevel == 3, 9));
         Assert.True(ads.gameBannerView.Shown);
+        Assert.False(ads.homeBannerView.Shown);
         Assert.Equal(2, Analytics.events.Count(e => e.Key == "adClicked"));
 
         ads.showInterstitialAd(ads.beforeGameInterstitial);
@@ -85,13 +100,12 @@ public class ServiceTests : Play
         Thread.Sleep(600);
         Engine.Frame();
         Assert.False(ads.adOpenedOnIOS);
-        Thread.Sleep(2000);
-        ads.showBanner(ads.gameBannerView);
-        Assert.False(ads.gameBannerView.Shown);
+        Assert.True(ads.gameBannerView.Shown);
 
         ads.gameBannerView.LeaveApplication();
         Thread.Sleep(1100);
         Engine.Frame();
+        Assert.False(ads.gameBannerView.Shown);
         Thread.Sleep(1300);
         ads.showBanner(ads.gameBannerView);
         Assert.True(ads.gameBannerView.Shown);

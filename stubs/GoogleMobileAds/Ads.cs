@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api), not its code: there is no ad
-// network. LoadAd loads at once and says so; Show, Hide and Destroy change what the ad reports.
+// network. LoadAd loads at once and says so, and a banner shows once loaded, as the plug-in's do;
+// Show, Hide and Destroy change what the ad reports.
 // Open, Close and LeaveApplication are the host's own: they play the user who taps the ad.
 using System;
 using System.Collections.Generic;
@@ -64,6 +65,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             Loaded = true;
+            Shown = this is BannerView;
             AdLoaded?.Invoke(this, EventArgs.Empty);
         }
 

@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
@@ -13,6 +14,8 @@ namespace UnityEngine
     public static class Engine
     {
         public static float frameTime = 0.02f;
+        // Set by Application.Quit: the player has ended.
+        public static bool quit { get; internal set; }
         internal static bool loading, inFrame;
         internal static string sceneToLoad;
         internal static readonly List<GameObject> doomed = new List<GameObject>();
@@ -21,7 +24,8 @@ namespace UnityEngine
 
         // One frame: Start for scripts that have not started, FixedUpdate and a physics step,
         // Update, then the coroutines. Time.deltaTime is the frame scaled by Time.timeScale.
-        // Scripts made during the frame have not started, so they wait for the next one.
+        // Scripts made during the frame have not started, so they wait for the next one; those
+        // destroyed before their first frame, as a singleton's later copy in Awake, never start.
         public static void Frame()
         {
             inFrame = true;
@@ -29,7 +33,7 @@ namespace UnityEngine
             List<MonoBehaviour> scripts = Scripts();
             foreach (MonoBehaviour script in scripts)
             {
-                if (!script.started && Runs(script))
+                if (!script.started && Runs(script) && !script.gameObject.doomed)
                 {
                     script.started = true;
                     Send(script, "Start", null);
@@ -73,6 +77,7 @@ namespace UnityEngine
             doomed.Clear();
             coroutines.Clear();
             sceneToLoad = null;
+            quit = false;
             Time.timeScale = 1f;
             Input.ReleaseMouse();
             Random.InitState(0);
@@ -249,6 +254,11 @@ namespace UnityEngine
         {
             get { return (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("hu") ? SystemLanguage.Hungarian : SystemLanguage.English; }
         }
+
+        public static void Quit()
+        {
+            Engine.quit = true;
+        }
     }
 
     // Kept in memory for the run.
@@ -305,7 +315,8 @@ namespace UnityEngine
         }
     }
 
-    // The Google Play Games service: what is reported is recorded, and always taken.
+    // The Google Play Games service: what is reported is recorded, and always taken. Its views are
+    // printed with the screen: each achievement with its progress, each leaderboard's best score.
     public static class Social
     {
         public static readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
@@ -322,6 +333,16 @@ namespace UnityEngine
             scores.Add(new KeyValuePair<string, long>(board, score));
             callback(true);
         }
+
+        public static void ShowAchievementsUI()
+        {
+            Console.WriteLine("  achievements: " + string.Join(", ", achievements.Select(a => a.Key + " " + a.Value + "%")));
+        }
+
+        public static void ShowLeaderboardUI()
+        {
+            Console.WriteLine("  leaderboards: " + string.Join(", ", scores.GroupBy(s => s.Key).Select(board => board.Key + " " + board.Max(s => s.Value))));
+        }
     }
 }
 
@@ -334,6 +355,7 @@ namespace UnityEngine.Analytics
         public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             events.Add(new KeyValuePair<string, IDictionary<string, object>>(customEventName, eventData));
+            Debug.Log("Analytics " + customEventName + ": " + string.Join(", ", eventData.Select(value => value.Key + " " + value.Value)));
         }
     }
 }
