@@ -20,10 +20,8 @@ public class GameTests : Play
 
         Click("GoButton");
         Engine.Run(1);
-        Assert.Equal("Level:\n1", Shown("LevelText"));
+        ShowsAFreshGame();
         Assert.Equal("Time: 00:01", Shown("TimeText"));
-        Assert.Equal("Jobs: 10", Shown("JobsText"));
-        Assert.Equal("Money: 2500 $", Shown("MoneyText"));
         Assert.Equal("300 $", Shown("TruckButtonText"));
         Assert.Equal("500 $", Shown("PlaneButtonText"));
     }
@@ -117,9 +115,7 @@ public class GameTests : Play
         Assert.NotSame(game, Find<GameManager>());
         Assert.Equal(0, Count<Killable>());
         Click("GoButton");
-        Assert.Equal("Level:\n1", Shown("LevelText"));
-        Assert.Equal("Jobs: 10", Shown("JobsText"));
-        Assert.Equal("Money: 2500 $", Shown("MoneyText"));
+        ShowsAFreshGame();
     }
 
     [Fact]
@@ -146,8 +142,14 @@ public class GameTests : Play
 
         StartGame();
         Engine.Run(1);
-        Assert.Equal("Level:\n1", Shown("LevelText"));
+        ShowsAFreshGame();
         Assert.Equal("Time: 00:01", Shown("TimeText"));
+    }
+
+    // The HUD of a game at its start: level 1, all jobs, the starting money.
+    private static void ShowsAFreshGame()
+    {
+        Assert.Equal("Level:\n1", Shown("LevelText"));
         Assert.Equal("Jobs: 10", Shown("JobsText"));
         Assert.Equal("Money: 2500 $", Shown("MoneyText"));
     }
