@@ -95,6 +95,8 @@ public class AdManager : MonoBehaviour {
     {
         InterstitialAd interstitial = new InterstitialAd(interstitialID);
 
+        setInterstitialAdCallbacks(interstitial);
+
         AdRequest request = getAdRequest();
 
         interstitial.LoadAd(request);

@@ -47,9 +47,9 @@ public class EventManager : MonoBehaviour {
 		foreach(KeyValuePair<string, int> entry in eventsToFlush)
 		{
 			PlayerPreferences.savePlayerPref( entry.Key, entry.Value);
-			// Each entry also writes a marker key savedEventKey plus an index, set to 1. Indices
-			// run from 0 in dictionary enumeration order.
-			PlayerPreferences.savePlayerPref( savedEventKey + counter, 1);
+			// Each entry also writes a marker key savedEventKey plus an index, set to the event ID.
+			// Indices run from 0 in dictionary enumeration order.
+			PlayerPreferences.savePlayerPref( savedEventKey + counter, entry.Key);
 
 			++counter;
 		}
@@ -57,13 +57,16 @@ public class EventManager : MonoBehaviour {
 
 	public void loadFromPreferences()
 	{
-		eventsToFlush.Clear();
-
 		int counter = 0;
 		
-		// Counts the consecutive markers from index 0 up to the first one missing.
+		// Reads the consecutive markers from index 0 up to the first one missing. Counts only grow,
+		// so each named event keeps the larger of its saved count and the count held in memory.
 		while( PlayerPreferences.HasKey( savedEventKey + counter) )
 		{
+			string eventID = PlayerPreferences.getStringPlayerPref( savedEventKey + counter );
+			int count;
+			eventsToFlush.TryGetValue( eventID, out count );
+			eventsToFlush[ eventID ] = Mathf.Max( count, PlayerPreferences.getIntegerPlayerPref( eventID ) );
 			++counter;
 		}
 

@@ -18,6 +18,11 @@ public class PlayerPreferences
         PlayerPrefs.SetFloat(key, value);
     }
 
+    public static void savePlayerPref(string key, string value)
+    {
+        PlayerPrefs.SetString(key, value);
+    }
+
     public static int getIntegerPlayerPref(string key)
     {
         int result = 0;
@@ -36,6 +41,11 @@ public class PlayerPreferences
             result = PlayerPrefs.GetFloat(key);
         }
         return result;
+    }
+
+    public static string getStringPlayerPref(string key)
+    {
+        return PlayerPrefs.GetString(key);
     }
 
     public static bool HasKey(string key)

@@ -129,18 +129,25 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void UpgradeCountsAreSavedToPreferencesWithTheirMarkers()
+    public void UpgradeCountsAreSavedToPreferencesWithTheirMarkersAndLoadedBack()
     {
         StartGame();
         Click("UpgradeSpeedButton");
         Click("UpgradeSpeedButton");
         Click("UpgradeDamageButton");
         EventManager.i.saveToPreferences();
-        Assert.Equal(2, PlayerPrefs.GetInt(Events.weaponSpeedUpgradeEvents[Weapons.BOW]));
-        Assert.Equal(1, PlayerPrefs.GetInt(Events.weaponDamageUpgradeEvents[Weapons.BOW]));
-        Assert.Equal(1, PlayerPrefs.GetInt("SavedEvent_0"));
-        Assert.Equal(1, PlayerPrefs.GetInt("SavedEvent_1"));
+        string speed = Events.weaponSpeedUpgradeEvents[Weapons.BOW], damage = Events.weaponDamageUpgradeEvents[Weapons.BOW];
+        Assert.Equal(2, PlayerPrefs.GetInt(speed));
+        Assert.Equal(1, PlayerPrefs.GetInt(damage));
+        Assert.Equal(speed, PlayerPrefs.GetString("SavedEvent_0"));
+        Assert.Equal(damage, PlayerPrefs.GetString("SavedEvent_1"));
         Assert.False(PlayerPrefs.HasKey("SavedEvent_2"));
+
+        EventManager.i.saveUntrackedEvent(speed);
+        EventManager.i.eventsToFlush.Remove(damage);
+        EventManager.i.loadFromPreferences();
+        Assert.Equal(3, EventManager.i.eventsToFlush[speed]);
+        Assert.Equal(1, EventManager.i.eventsToFlush[damage]);
     }
 
     [Fact]

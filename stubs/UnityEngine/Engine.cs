@@ -276,6 +276,11 @@ namespace UnityEngine
             prefs[key] = value;
         }
 
+        public static void SetString(string key, string value)
+        {
+            prefs[key] = value;
+        }
+
         public static int GetInt(string key)
         {
             return prefs.TryGetValue(key, out object value) && value is int i ? i : 0;
@@ -284,6 +289,11 @@ namespace UnityEngine
         public static float GetFloat(string key)
         {
             return prefs.TryGetValue(key, out object value) && value is float f ? f : 0f;
+        }
+
+        public static string GetString(string key)
+        {
+            return prefs.TryGetValue(key, out object value) && value is string s ? s : "";
         }
 
         public static bool HasKey(string key)

@@ -108,6 +108,11 @@ namespace UnityEngine
             return Math.Abs(f);
         }
 
+        public static int Max(int a, int b)
+        {
+            return Math.Max(a, b);
+        }
+
         public static float Sqrt(float f)
         {
             return (float)Math.Sqrt(f);
