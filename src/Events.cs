@@ -35,19 +35,19 @@ public class Events
         enemyKillEvents.Add(Enemy.MINI_BUNNY_ROBOT, EVENT_KILLED_MINIBUNNY);
         enemyKillEvents.Add(Enemy.BUNNY_ROBOT, EVENT_KILLED_BUNNY);
 
-        weaponSpeedUpgradeEvents.Add(Weapons.BOW, "YOUR_EVENT_ID_BOW_SPEED_UPGRADE");
-        weaponSpeedUpgradeEvents.Add(Weapons.PISTOL, "YOUR_EVENT_ID_PISTOL_SPEED_UPGRADE");
-        weaponSpeedUpgradeEvents.Add(Weapons.MEDIUM_RIFLE, "YOUR_EVENT_ID_MEDIUM_RIFLE_SPEED_UPGRADE");
-        weaponSpeedUpgradeEvents.Add(Weapons.BIG_RIFLE, "YOUR_EVENT_ID_BIG_RIFLE_SPEED_UPGRADE");
+        weaponSpeedUpgradeEvents.Add(Weapons.Bow, "YOUR_EVENT_ID_BOW_SPEED_UPGRADE");
+        weaponSpeedUpgradeEvents.Add(Weapons.Pistol, "YOUR_EVENT_ID_PISTOL_SPEED_UPGRADE");
+        weaponSpeedUpgradeEvents.Add(Weapons.MediumRifle, "YOUR_EVENT_ID_MEDIUM_RIFLE_SPEED_UPGRADE");
+        weaponSpeedUpgradeEvents.Add(Weapons.BigRifle, "YOUR_EVENT_ID_BIG_RIFLE_SPEED_UPGRADE");
 
-        weaponDamageUpgradeEvents.Add(Weapons.BOW, "YOUR_EVENT_ID_BOW_DAMAGE_UPGRADE");
-        weaponDamageUpgradeEvents.Add(Weapons.PISTOL, "YOUR_EVENT_ID_PISTOL_DAMAGE_UPGRADE");
-        weaponDamageUpgradeEvents.Add(Weapons.MEDIUM_RIFLE, "YOUR_EVENT_ID_MEDIUM_RIFLE_DAMAGE_UPGRADE");
-        weaponDamageUpgradeEvents.Add(Weapons.BIG_RIFLE, "YOUR_EVENT_ID_BIG_RIFLE_DAMAGE_UPGRADE");
+        weaponDamageUpgradeEvents.Add(Weapons.Bow, "YOUR_EVENT_ID_BOW_DAMAGE_UPGRADE");
+        weaponDamageUpgradeEvents.Add(Weapons.Pistol, "YOUR_EVENT_ID_PISTOL_DAMAGE_UPGRADE");
+        weaponDamageUpgradeEvents.Add(Weapons.MediumRifle, "YOUR_EVENT_ID_MEDIUM_RIFLE_DAMAGE_UPGRADE");
+        weaponDamageUpgradeEvents.Add(Weapons.BigRifle, "YOUR_EVENT_ID_BIG_RIFLE_DAMAGE_UPGRADE");
 
-        weaponMultiUpgradeEvents.Add(Weapons.BOW, "YOUR_EVENT_ID_BOW_MULTI_UPGRADE");
-        weaponMultiUpgradeEvents.Add(Weapons.PISTOL, "YOUR_EVENT_ID_PISTOL_MULTI_UPGRADE");
-        weaponMultiUpgradeEvents.Add(Weapons.MEDIUM_RIFLE, "YOUR_EVENT_ID_MEDIUM_RIFLE_MULTI_UPGRADE");
-        weaponMultiUpgradeEvents.Add(Weapons.BIG_RIFLE, "YOUR_EVENT_ID_BIG_RIFLE_MULTI_UPGRADE");
+        weaponMultiUpgradeEvents.Add(Weapons.Bow, "YOUR_EVENT_ID_BOW_MULTI_UPGRADE");
+        weaponMultiUpgradeEvents.Add(Weapons.Pistol, "YOUR_EVENT_ID_PISTOL_MULTI_UPGRADE");
+        weaponMultiUpgradeEvents.Add(Weapons.MediumRifle, "YOUR_EVENT_ID_MEDIUM_RIFLE_MULTI_UPGRADE");
+        weaponMultiUpgradeEvents.Add(Weapons.BigRifle, "YOUR_EVENT_ID_BIG_RIFLE_MULTI_UPGRADE");
     }
 }

@@ -89,7 +89,7 @@ public class GameManager : MonoBehaviour
 
         money = startingMoney;
 		ChangeLevel (1);
-		weaponManager.ChangeWeapon (1);
+		weaponManager.ChangeWeapon ((int) Weapons.Bow);
 		killsToFlush = 0;
         pauseGame();
     }

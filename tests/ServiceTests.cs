@@ -136,7 +136,7 @@ public class ServiceTests : Play
         Click("UpgradeSpeedButton");
         Click("UpgradeDamageButton");
         EventManager.i.saveToPreferences();
-        string speed = Events.weaponSpeedUpgradeEvents[Weapons.BOW], damage = Events.weaponDamageUpgradeEvents[Weapons.BOW];
+        string speed = Events.weaponSpeedUpgradeEvents[Weapons.Bow], damage = Events.weaponDamageUpgradeEvents[Weapons.Bow];
         Assert.Equal(2, PlayerPrefs.GetInt(speed));
         Assert.Equal(1, PlayerPrefs.GetInt(damage));
         Assert.Equal(speed, PlayerPrefs.GetString("SavedEvent_0"));

@@ -60,7 +60,7 @@ public class WeaponTests : Play
         Engine.Run(1);
         Tap(600, 400);
         Assert.Equal(2 + 3, Count<Projectile>());
-        Assert.Equal(2, EventManager.i.eventsToFlush[Events.weaponMultiUpgradeEvents[Weapons.BOW]]);
+        Assert.Equal(2, EventManager.i.eventsToFlush[Events.weaponMultiUpgradeEvents[Weapons.Bow]]);
 
         Click("UpgradeSpeedButton");
         Assert.Equal(Strings.ENG_GAME_NOT_ENOUGH_MONEY, Shown("TextDisplayer"));
@@ -83,7 +83,7 @@ public class WeaponTests : Play
         Assert.Equal(750f, game.money);
         Assert.Equal(1.5f, bow.damage);
         Assert.Equal("Damage Lvl2\n750 $", Shown("UpgradeDamageButtonText"));
-        Assert.Equal(1, EventManager.i.eventsToFlush[Events.weaponDamageUpgradeEvents[Weapons.BOW]]);
+        Assert.Equal(1, EventManager.i.eventsToFlush[Events.weaponDamageUpgradeEvents[Weapons.Bow]]);
     }
 
     [Fact]
