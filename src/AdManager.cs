@@ -245,10 +245,10 @@ public class AdManager : MonoBehaviour {
 
     void HandleAdClosed(object sender, EventArgs args)
     {
-        TimeSpan calcOfSpanTime = DateTime.Now.Subtract(lastTimeAdClicked);
+        TimeSpan timeSinceAdClicked = DateTime.Now.Subtract(lastTimeAdClicked);
         // Closing at least 2 seconds after opening counts as a visit and hides both banners. A
         // quicker close clears waitedForAd.
-        if (calcOfSpanTime.TotalSeconds >= 2)
+        if (timeSinceAdClicked.TotalSeconds >= 2)
         {
             waitedForAd = true;
             hideBanner(gameBannerView);
@@ -274,16 +274,16 @@ public class AdManager : MonoBehaviour {
 
     public void AfterAdClickedOnIOS()
     {
-        TimeSpan calcOfSpanTime = DateTime.Now.Subtract(adOpenedOnIOSTime);
+        TimeSpan timeAway = DateTime.Now.Subtract(adOpenedOnIOSTime);
 
         // Calls within 500 ms of leaving are ignored and keep adOpenedOnIOS set.
-        if (calcOfSpanTime.TotalMilliseconds < 500)
+        if (timeAway.TotalMilliseconds < 500)
             return;
 
         adOpenedOnIOS = false;
 
         // Time away of at least secondsToWaitForAd counts as a visit and hides both banners.
-        if (calcOfSpanTime.TotalSeconds >= secondsToWaitForAd)
+        if (timeAway.TotalSeconds >= secondsToWaitForAd)
         {
             waitedForAd = true;
             hideBanner(gameBannerView);

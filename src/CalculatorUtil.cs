@@ -18,17 +18,17 @@ public static class CalculatorUtil
 
     public static float GetAngleByVelocity(Vector2 velocity)
     {
-        float distance = 0f;
+        float sine = 0f;
 
         if (velocity.x != 0f && velocity.y != 0f)
         {
-            distance = velocity.y / CalculatorUtil.CalculatePower(velocity);
+            sine = velocity.y / CalculatePower(velocity);
         }
 
 
         // Example: velocity (-3, 4) whose CalculatePower is 5 gives asin(0.8) ≈ 53.13°. Because x
         // < 0, the angle becomes 180 − 53.13 = 126.87°.
-        float angle = Mathf.Asin(distance) * 180 / Mathf.PI;
+        float angle = Mathf.Asin(sine) * 180 / Mathf.PI;
 
         if (velocity.x < 0f)
         {

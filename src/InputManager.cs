@@ -76,8 +76,8 @@ public class InputManager : MonoBehaviour
         {
 			if(touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Stationary)
 			{
-				Vector3 cubePosition = Camera.main.ScreenToWorldPoint(new Vector2(touch.position.x, touch.position.y));
-				Vector2 touchPos = new Vector2(cubePosition.x, cubePosition.y);
+				Vector3 worldPosition = Camera.main.ScreenToWorldPoint(new Vector2(touch.position.x, touch.position.y));
+				Vector2 touchPos = new Vector2(worldPosition.x, worldPosition.y);
 				
 				
 				Collider2D collider = Physics2D.OverlapPoint(touchPos);

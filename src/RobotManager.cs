@@ -14,9 +14,9 @@ public class RobotManager : AbstractBehaviour {
     private void Update()
     {
         float absXVelocity = Mathf.Abs(body2d.velocity.x);
-        float ayYVelocity = Mathf.Abs(body2d.velocity.y);
+        float absYVelocity = Mathf.Abs(body2d.velocity.y);
 
-        if (ayYVelocity > 0)
+        if (absYVelocity > 0)
         {
             ChangeAnimationState(Animations.FLYING);
         }
