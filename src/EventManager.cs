@@ -34,8 +34,7 @@ public class EventManager : MonoBehaviour {
 	{
 		// The first occurrence of an ID stores 1, and each repeat adds one.
 		if ( eventsToFlush.ContainsKey( eventID ) ) {
-			int count = eventsToFlush[ eventID ];
-			eventsToFlush[ eventID ] = ++count;
+			eventsToFlush[ eventID ]++;
 		} else {
 			eventsToFlush.Add( eventID, 1);
 		}

@@ -398,7 +398,7 @@ public class GameManager : MonoBehaviour
                 {
                     GameObject truckObject = (GameObject)Resources.Load("Prefab/Guns/Truck", typeof(GameObject));
                     Vector2 position = new Vector2(playerObject.transform.position.x, playerObject.transform.position.y + 100);
-                    GameObject truck = Instantiate(truckObject, position, playerObject.transform.rotation);
+                    Instantiate(truckObject, position, playerObject.transform.rotation);
                     ChangeMoney(currentTruckPrice * -1);
                     truckCounter++;
                 }
@@ -413,7 +413,7 @@ public class GameManager : MonoBehaviour
                 if (money > currentPlanePrice)
                 {
                     GameObject planeObject = (GameObject)Resources.Load("Prefab/Guns/Plane", typeof(GameObject));                    
-                    GameObject plane = Instantiate(planeObject, planeInitPosition.transform.position, playerObject.transform.rotation);
+                    Instantiate(planeObject, planeInitPosition.transform.position, playerObject.transform.rotation);
 
                     ChangeMoney(currentPlanePrice * -1);
                     planeCounter++;

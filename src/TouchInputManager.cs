@@ -8,7 +8,7 @@ using System.Collections;
 public class TouchInputManager : MonoBehaviour
 {
     public GameObject playerObject;
-    public System.Collections.ArrayList touches = null;
+    public ArrayList touches = null;
 
     private Vector3 lastMousePosition = Vector2.zero;
 
